@@ -195,4 +195,92 @@ namespace ConfigVerifyTofGenerator.TOFEngine
         }
     }
     #endregion
+
+    #region==> Results file
+    [XmlRoot("Parameter")]
+    public class Parameter
+    {
+        [XmlAttribute("name")]
+        public string Name { get; set; }
+
+        [XmlText]
+        public string Value { get; set; }
+    }
+
+    /// <summary>
+    /// Named by Information as its table list type; a configuration verification run writes no
+    /// tables.
+    /// </summary>
+    public class TableData
+    {
+    }
+
+    public class Results
+    {
+        [XmlAttribute("TestTime")]
+        public string TestTime { get; set; }
+
+        [XmlAttribute("TimeToFail")]
+        public string TimeToFail { get; set; }
+
+        [XmlAttribute("ErrorCode")]
+        public string ErrorCode { get; set; }
+
+        [XmlAttribute("ErrorDesc")]
+        public string ErrorDesc { get; set; }
+
+        [XmlElement("AdditionalResult")]
+        public List<Parameter> AdditionalResultList { get; set; }
+
+        public Results()
+        {
+            TestTime = string.Empty;
+            TimeToFail = string.Empty;
+            ErrorCode = string.Empty;
+            ErrorDesc = string.Empty;
+            AdditionalResultList = new List<Parameter>();
+        }
+    }
+
+    public class RawData
+    {
+        [XmlElement("DataItem")]
+        public List<Parameter> RawDataParameters { get; set; }
+
+        public RawData()
+        {
+            RawDataParameters = new List<Parameter>();
+        }
+    }
+
+    public class Test
+    {
+        [XmlElement("Information")]
+        public Information Information { get; set; }
+
+        [XmlElement("Parameters")]
+        public Parameters Parameters { get; set; }
+
+        [XmlElement("Results")]
+        public Results Results { get; set; }
+
+        [XmlElement("RawData")]
+        public RawData RawData { get; set; }
+    }
+
+    [XmlRoot("TestResults")]
+    public class TestResults
+    {
+        [XmlElement("Header")]
+        public Header xmlHeader { get; set; }
+
+        [XmlElement("Test")]
+        public List<Test> TestList { get; set; }
+
+        public TestResults()
+        {
+            TestList = new List<Test>();
+        }
+    }
+    #endregion
 }

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using System;
-using InsightDiagsTofGenerator.Utility;
+using static InsightDiagsTofGenerator.Utility;
 
 namespace InsightDiagsTofGenerator.XML.Config
 {

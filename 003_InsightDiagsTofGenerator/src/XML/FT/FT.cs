@@ -1,7 +1,7 @@
 using System;
 using System.Xml.Serialization;
 using System.Collections.Generic;
-using InsightDiagsTofGenerator.Utility;
+using static InsightDiagsTofGenerator.Utility;
 
 namespace InsightDiagsTofGenerator.XML.FT
 {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using InsightDiagsTofGenerator.Utility;
+using static InsightDiagsTofGenerator.Utility;
 
 namespace InsightDiagsTofGenerator.XML.FT
 {
