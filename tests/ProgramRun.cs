@@ -27,7 +27,8 @@ namespace Tests
                 File.WriteAllText(Path.Combine(Folder, input.Key), input.Value);
         }
 
-        public ProgramRun Start(string lang = null)
+        /// <param name="environment">NAME=value settings for the program's process.</param>
+        public ProgramRun Start(params string[] environment)
         {
             var info = new ProcessStartInfo("dotnet", assemblyName + ".dll")
             {
@@ -35,7 +36,8 @@ namespace Tests
                 RedirectStandardOutput = true,
                 RedirectStandardError = true,
             };
-            if (lang != null) info.Environment["LANG"] = lang;
+            foreach (var setting in environment)
+                info.Environment[setting.Split('=')[0]] = setting.Substring(setting.IndexOf('=') + 1);
             using var process = Process.Start(info);
             var error = process.StandardError.ReadToEndAsync();
             Output = process.StandardOutput.ReadToEnd();

@@ -73,10 +73,7 @@ namespace ConfigVerifyTofGenerator {
             failed = false;
             try {
                 const string dateTimeFormat = "yyyy-MM-dd HH:mm:ss.fff";
-                // The end time is parsed with the current culture but the start time with the
-                // invariant culture, so culture-dependent formats can parse one and reject the
-                // other.
-                DateTime endTime = DateTime.ParseExact(configVerifyTimes.EndTime, configVerifyTimes.DateFormat, System.Globalization.CultureInfo.CurrentCulture);
+                DateTime endTime = DateTime.ParseExact(configVerifyTimes.EndTime, configVerifyTimes.DateFormat, System.Globalization.CultureInfo.InvariantCulture);
                 DateTime startTime = DateTime.ParseExact(configVerifyTimes.StartTime, configVerifyTimes.DateFormat, System.Globalization.CultureInfo.InvariantCulture);
                 // Example: start 10:00:00.000 and end 10:01:30.250 give 90.25 seconds, written as
                 // "90.25"; at most four decimals are kept.
@@ -194,8 +191,6 @@ namespace ConfigVerifyTofGenerator {
                     // 14 characters or non-numeric text falls through to the catch.
                     string unixTimeOfFileIdDateStamp = tofKey.Substring(4, 10);
                     long unixTime = Convert.ToInt64(unixTimeOfFileIdDateStamp);
-                    // The result is UTC, while the fallback below is local time, so the stamp's
-                    // kind depends on which path ran.
                     _fileIdDateTimeStamp = Utility.FromUnixTime(unixTime);
                     _gotFileIdDateTimeStamp = true;
                 }
@@ -203,7 +198,7 @@ namespace ConfigVerifyTofGenerator {
             catch(Exception ex) {
                 Utility.LogInfo("TOFKey DateTime stamp file error: " + ex.ToString());
                 _gotFileIdDateTimeStamp = true;
-                _fileIdDateTimeStamp = DateTime.Now;
+                _fileIdDateTimeStamp = DateTime.UtcNow;
             }
             return _fileIdDateTimeStamp;
         }
