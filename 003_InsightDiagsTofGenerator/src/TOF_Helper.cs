@@ -27,12 +27,10 @@ namespace InsightDiagsTofGenerator
                 try
                 {
                     // Any missing category, structure or property makes this chain throw, and the
-                    // catch below turns that into a placeholder value. If the last Find returns
-                    // null, though, tempProp stays null and the Trim below throws out of the
-                    // method.
+                    // catch below turns that into a placeholder value.
                     tempProp = actCfg.categoryList.Find(cat => cat.Name.ToLower() == "overview").structureList
                         .Find(str => str.Name.ToLower() == "system").propertyList
-                        .Find(prop => prop.Name.ToLower() == "serialnumber");
+                        .Find(prop => prop.Name.ToLower() == "serialnumber") ?? throw new KeyNotFoundException();
                 }
                 catch
                 {
@@ -53,7 +51,7 @@ namespace InsightDiagsTofGenerator
                     // The structure here is matched on Caption, not Name, and only the exact
                     // lowercased caption "system information - type 1" matches.
                     tempProp = actCfg.categoryList.Find(cat => cat.Name.ToLower() == "system").structureList.Find(str => str.Caption.ToLower() == "system information - type 1").
-                        propertyList.Find(prop => prop.Name.ToLower() == "skunumber");
+                        propertyList.Find(prop => prop.Name.ToLower() == "skunumber") ?? throw new KeyNotFoundException();
                 }
                 catch
                 {
@@ -120,8 +118,8 @@ namespace InsightDiagsTofGenerator
 
         /// <summary>
         /// Copies the test's collected parameters. With no config test or no parameter section,
-        /// every parameter goes through. Otherwise a parameter goes through only if the section
-        /// lists its name and Exclude is False.
+        /// every parameter goes through. Otherwise, with Exclude False only the names the section
+        /// lists go through, and with Exclude True all but those.
         /// </summary>
         public static Parameters GetTestParameters(RunTest runTest, InsightDiagsTofGenerator.XML.Config.Test configTest)
         {
@@ -135,7 +133,7 @@ namespace InsightDiagsTofGenerator
                     {
                         TagWithName findResult = configTest.ParameterListSection.parameterList.Find(configParam => configParam.Name == param.Name);
 
-                        if (findResult != null && configTest.ParameterListSection.Exclude == Utility.BoolEnum.False)
+                        if ((findResult != null) == (configTest.ParameterListSection.Exclude == Utility.BoolEnum.False))
                         {
                             parameters.ParameterList.Add(GenerateParameter(param.Name, param.Value));
                         }
