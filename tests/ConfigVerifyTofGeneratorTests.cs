@@ -42,7 +42,7 @@ namespace Tests
         [Fact]
         public void FailedRunWritesTheResultsFileNamedByThePrintedFileId()
         {
-            var run = Run(TimeLog);
+            var run = Run(TimeLog.Replace("Dec 14", "Dec  7"));
 
             Assert.Equal(0, run.ExitCode);
             var match = Regex.Match(run.Output, @"^ConfigVerify_SN12345_(\d{14})$");
@@ -58,8 +58,8 @@ namespace Tests
             Assert.Equal("90", (string)results.Attribute("TimeToFail"));
             Assert.Equal("0x2A", (string)results.Attribute("ErrorCode"));
             Assert.Equal("failed", Named(results, "AdditionalResult", "result"));
-            Assert.Equal("2026-12-14 08:00:00.000", Named(results, "AdditionalResult", "StartDateTime"));
-            Assert.Equal("2026-12-14 08:01:30.000", Named(results, "AdditionalResult", "EndDateTime"));
+            Assert.Equal("2026-12-07 08:00:00.000", Named(results, "AdditionalResult", "StartDateTime"));
+            Assert.Equal("2026-12-07 08:01:30.000", Named(results, "AdditionalResult", "EndDateTime"));
             Assert.Equal(FailedOutput, Named(file.Element("Test").Element("RawData"), "DataItem", "cfgveroutput_xml_contents"));
         }
 

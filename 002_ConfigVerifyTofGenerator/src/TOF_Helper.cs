@@ -73,8 +73,8 @@ namespace ConfigVerifyTofGenerator {
             failed = false;
             try {
                 const string dateTimeFormat = "yyyy-MM-dd HH:mm:ss.fff";
-                DateTime endTime = DateTime.ParseExact(configVerifyTimes.EndTime, configVerifyTimes.DateFormat, System.Globalization.CultureInfo.InvariantCulture);
-                DateTime startTime = DateTime.ParseExact(configVerifyTimes.StartTime, configVerifyTimes.DateFormat, System.Globalization.CultureInfo.InvariantCulture);
+                DateTime endTime = DateTime.ParseExact(configVerifyTimes.EndTime, configVerifyTimes.DateFormat, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.AllowInnerWhite);
+                DateTime startTime = DateTime.ParseExact(configVerifyTimes.StartTime, configVerifyTimes.DateFormat, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.AllowInnerWhite);
                 // Example: start 10:00:00.000 and end 10:01:30.250 give 90.25 seconds, written as
                 // "90.25"; at most four decimals are kept.
                 double timeSpan = (endTime - startTime).TotalSeconds;
