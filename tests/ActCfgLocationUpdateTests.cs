@@ -46,7 +46,7 @@ namespace Tests
         }
 
         [Fact]
-        public void RunAppendsConfiguredPropertiesToCaptionsAndKeepsTheOldFileAsBackup()
+        public void RunAppendsConfiguredPropertiesToCaptionsOnceAndKeepsTheOldFileAsBackup()
         {
             var run = new ProgramRun("act_cfg_LocationUpdate", new Dictionary<string, string>
             {
@@ -57,6 +57,11 @@ namespace Tests
 
             Assert.Equal(0, run.ExitCode);
             Assert.Equal("", run.Output);
+            Assert.Equal(ActCfg, run.Read("act_cfg.original.xml"));
+            Assert.Equal("Hard Drive, Bay 2, Slot 4", Caption(run.Read("act_cfg.xml"), "drive0"));
+
+            run.Start();
+
             Assert.Equal(ActCfg, run.Read("act_cfg.original.xml"));
             Assert.Equal("Hard Drive, Bay 2, Slot 4", Caption(run.Read("act_cfg.xml"), "drive0"));
         }

@@ -54,9 +54,13 @@ namespace act_cfg_LocationUpdate
 	
 										string currentDeviceCaption= selectNode.Attributes["caption"].Value;
 										// Example: caption "Pump" with property caption "Room" and
-										// value "12" becomes "Pump, Room 12". Running the tool
-										// twice appends the text twice.
-										currentDeviceCaption = currentDeviceCaption + ", " + propertyNameFieldCaption + " " + propertyNameFieldValue;
+										// value "12" becomes "Pump, Room 12". A caption that holds
+										// that text already, from an earlier run, is left as it is,
+										// so running the tool twice changes nothing.
+										string appendedText = ", " + propertyNameFieldCaption + " " + propertyNameFieldValue;
+										if ((currentDeviceCaption + ",").Contains (appendedText + ","))
+											continue;
+										currentDeviceCaption = currentDeviceCaption + appendedText;
 										selectNode.Attributes["caption"].Value = currentDeviceCaption;
 
 										actCfgUpdated = true;
@@ -128,7 +132,8 @@ namespace act_cfg_LocationUpdate
 		}
 		public string RemoveInvalidXmlChars(string text)
 		{
-			var validXmlChars = text.Where(ch => XmlConvert.IsXmlChar(ch)).ToArray();
+			// A character outside the basic plane is a surrogate pair, kept whole.
+			var validXmlChars = text.Where((ch, i) => XmlConvert.IsXmlChar(ch) || char.IsSurrogatePair (text, i) || (i > 0 && char.IsSurrogatePair (text, i - 1))).ToArray();
 			return new string(validXmlChars);
 		}
 	}
