@@ -141,6 +141,19 @@ namespace Tests
             Assert.Equal(new[] { 4096, 904 }, items.Select(p => p.Value.Length));
         }
 
+        [Fact]
+        public void ActCfgWithParentLinksSetSerializesBackWithoutThem()
+        {
+            var actCfg = Read<ActCfg>(ActCfgXml);
+            actCfg.AllDevices.ForEach(device => device.PopulateStructureListParent());
+            var xml = new StringWriter();
+
+            new XmlSerializer(typeof(ActCfg)).Serialize(xml, actCfg);
+
+            Assert.Contains(@"<structure name=""slot""", xml.ToString());
+            Assert.DoesNotContain("ParentStructure", xml.ToString());
+        }
+
         [Theory]
         [InlineData(@"name=""overview""", @"name=""elsewhere""", "serialNumber not found", "SKU-678")]
         [InlineData(@"""serialNumber""", @"""serial""", "serialNumber not found", "SKU-678")]

@@ -133,7 +133,8 @@ namespace InsightDiagsTofGenerator.XML.ActCfg
         [XmlElement("property")]
         public List<Property> propertyList { get; set; }
 
-        // Current (eventual) Parent Structure Reference
+        // Current (eventual) Parent Structure Reference; not written back, as it would form a cycle
+        [XmlIgnore]
         public Structure ParentStructure { get; set; }
     }
 }

@@ -24,7 +24,8 @@ namespace InsightDiagsTofGenerator.XML.TestLog
   }
 
   /// <summary>
-  /// Seconds from TestTime; "1500 ms" gives 1.5, "00:01:30" gives 90, anything else gives 0.
+  /// Seconds from TestTime; "1500 ms" gives 1.5, "00:01:30" gives 90, anything else, a malformed
+  /// value included, gives 0.
   /// </summary>
   public double TestTimeInSeconds
   {
@@ -36,14 +37,13 @@ namespace InsightDiagsTofGenerator.XML.TestLog
 
     // if it contains 'ms', then it's measured in ms, convert
     if (TestTime.Contains(" ms"))
-     return Convert.ToDouble(TestTime.Replace(" ms", "")) / 1000;
+     return double.TryParse(TestTime.Replace(" ms", ""), out double ms) ? ms / 1000 : 0;
 
     // if it contains ':', then it's a TimeSpan, convert
     if (TestTime.Contains(":"))
     {
-     // Unlike TestLogRecord, nothing here catches a parse failure, so a malformed span throws from
-     // this getter.
-     TimeSpan t = TimeSpan.Parse(TestTime);
+     TimeSpan t;
+     TimeSpan.TryParse(TestTime, out t);
 
      return t.TotalSeconds;
     }
