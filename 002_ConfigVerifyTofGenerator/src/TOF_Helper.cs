@@ -151,7 +151,8 @@ namespace ConfigVerifyTofGenerator {
                     catch {
                         data = value.Substring(substringFirstIndex);
                     }
-                    result.Add(GenerateParameter(name + "_split" + index.ToString(), data));
+                    // Pieces are not trimmed, so joined again they give the whole value.
+                    result.Add(new Parameter() { Name = name + "_split" + index.ToString(), Value = data });
                 }
             }
             else {

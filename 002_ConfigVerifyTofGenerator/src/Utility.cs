@@ -53,12 +53,10 @@ namespace ConfigVerifyTofGenerator {
                 DateTime nowTime = DateTime.Now;
 
                 if(!File.Exists(pathToLogFile)) {
-                    // Uses 12-hour "hh" without an AM/PM marker, so morning and evening entries
-                    // show the same hour.
-                    File.WriteAllText(pathToLogFile, "**** " + nowTime.ToString("yyyy-MM-dd hh:mm:ss.ff") + " ****\n");
+                    File.WriteAllText(pathToLogFile, "**** " + nowTime.ToString("yyyy-MM-dd HH:mm:ss.ff") + " ****\n");
                 }
                 else {
-                    File.AppendAllText(pathToLogFile, "**** " + nowTime.ToString("yyyy-MM-dd hh:mm:ss.ff") + " ****\n");
+                    File.AppendAllText(pathToLogFile, "**** " + nowTime.ToString("yyyy-MM-dd HH:mm:ss.ff") + " ****\n");
                 }
                 File.AppendAllText(pathToLogFile, info + "\n");
             }

@@ -41,8 +41,7 @@ namespace InsightDiagsTofGenerator
 
         /// <summary>
         /// Appends a stamped entry to a log file beside the assembly. Any failure is swallowed so
-        /// that logging never throws. The "hh" in the format is a 12-hour clock with no AM/PM
-        /// marker.
+        /// that logging never throws.
         /// </summary>
         public static void LogInfo(string info)
         {
@@ -55,11 +54,11 @@ namespace InsightDiagsTofGenerator
 
             if (!File.Exists(file_path))
             {
-                File.WriteAllText(file_path, "**** " + now.ToString("yyyy-MM-dd hh:mm:ss.ff") +  " ****\n");
+                File.WriteAllText(file_path, "**** " + now.ToString("yyyy-MM-dd HH:mm:ss.ff") +  " ****\n");
             }
             else
             {
-                File.AppendAllText(file_path, "**** " + now.ToString("yyyy-MM-dd hh:mm:ss.ff") + " ****\n");
+                File.AppendAllText(file_path, "**** " + now.ToString("yyyy-MM-dd HH:mm:ss.ff") + " ****\n");
             }
 
 

@@ -105,7 +105,7 @@ namespace ConfigVerifyTofGenerator.TOFEngine
                 // with its own members.
                 System.Xml.Serialization.XmlSerializer SerializeObject =
                         new System.Xml.Serialization.XmlSerializer(obj.GetType());
-                System.IO.TextWriter writer = new System.IO.StreamWriter(filePath);
+                using System.IO.TextWriter writer = new System.IO.StreamWriter(filePath);
                 // The empty namespace set keeps the xsi and xsd namespace declarations off the
                 // root element.
                 SerializeObject.Serialize(writer, obj,

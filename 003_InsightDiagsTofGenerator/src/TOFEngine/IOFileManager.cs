@@ -16,7 +16,7 @@ namespace InsightDiagsTofGenerator.TOFEngine
       try
       {
         XmlSerializer serializer = new XmlSerializer(obj.GetType());
-        TextWriter textWriter = new StreamWriter(filePath);
+        using TextWriter textWriter = new StreamWriter(filePath);
         serializer.Serialize(textWriter, obj, new XmlSerializerNamespaces(new[] { XmlQualifiedName.Empty }));
         textWriter.Close();
       }
