@@ -27,13 +27,13 @@ namespace act_cfg_LocationUpdate
 		public string UpdateLocationsAndGetNewXml(ConfigFileParser configFileParser) {
 			string thisMethodName = this.GetType().FullName + "." + System.Reflection.MethodBase.GetCurrentMethod().Name;
 			try {
-				string textstuffThatBrokeIt = File.ReadAllText(_act_cfg_File);
+				string actCfgText = File.ReadAllText(_act_cfg_File);
 				XmlDocument xmlDoc = new XmlDocument();
 				xmlDoc.XmlResolver = null;
 				// Characters XML forbids would make LoadXml throw, so they are dropped before
 				// parsing.
-				textstuffThatBrokeIt = RemoveInvalidXmlChars (textstuffThatBrokeIt);
-				xmlDoc.LoadXml(textstuffThatBrokeIt);
+				actCfgText = RemoveInvalidXmlChars (actCfgText);
+				xmlDoc.LoadXml(actCfgText);
 				XmlNode selectSingleNodeInXmlDoc = xmlDoc.SelectSingleNode ("/");
 				XmlNodeList selectNodesResult;
 				foreach (ConfigDevice configDevice in configFileParser.Devices) {

@@ -14,7 +14,7 @@ namespace act_cfg_LocationUpdate
 			
 				string config_File = curDir + forwardOrBackSlash + "act_cfg_LocationUpdateConfig.xml";
 				string configured_act_cfg_File = curDir + forwardOrBackSlash + "act_cfg.xml";
-				string actual_act_cfg_File = curDir + forwardOrBackSlash + "act_cfg.original.xml";
+				string original_act_cfg_File = curDir + forwardOrBackSlash + "act_cfg.original.xml";
 			
 				ConfigFileParser cfgFileParser = new ConfigFileParser(config_File);
 				Boolean cfgFileParserSuccess = cfgFileParser.Parse();
@@ -39,11 +39,11 @@ namespace act_cfg_LocationUpdate
 					{
 						// File.Move fails if the target exists, so an older backup is deleted
 						// first.
-						if (File.Exists(actual_act_cfg_File))
-							File.Delete(actual_act_cfg_File);
+						if (File.Exists(original_act_cfg_File))
+							File.Delete(original_act_cfg_File);
 						// The current file becomes the backup before the new content is written
 						// under its name.
-						File.Move(configured_act_cfg_File, actual_act_cfg_File);
+						File.Move(configured_act_cfg_File, original_act_cfg_File);
 						File.WriteAllText(configured_act_cfg_File, newActCfgXmlContent);
 					}
 				}
