@@ -35,9 +35,9 @@ namespace ConfigVerifyTofGenerator
                 test1.Information = TOF_Helper.GetTestInformation(cfgverifOutput);
                 test1.Parameters = TOF_Helper.GetTestParameters();
                 // Set by GetTestResults and then decides how the raw data is built.
-                bool testFlag = false;
-                test1.Results = TOF_Helper.GetTestResults(cfgverifOutput, cfgverifTimes, out testFlag);
-                test1.RawData = TOF_Helper.GetTestRawData(testFlag, configVerifyOutputPath);
+                bool testFailed = false;
+                test1.Results = TOF_Helper.GetTestResults(cfgverifOutput, cfgverifTimes, out testFailed);
+                test1.RawData = TOF_Helper.GetTestRawData(testFailed, configVerifyOutputPath);
 
                 tofResults.TestList.Add(test1);
 

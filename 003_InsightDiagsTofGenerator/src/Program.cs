@@ -48,19 +48,19 @@ namespace InsightDiagsTofGenerator
           // Matches settings to a test by exact name; with no match Find passes null to
           // GetTestParameters.
           diagnosticTest.Parameters = TOF_Helper.GetTestParameters(runTest, config.testList.Find(t => t.Name == runTest.Test));
-          bool activeFlag = false;
-          // activeFlag is set by GetTestResults and must be read before GetTestRawData, which
+          bool testFailed = false;
+          // testFailed is set by GetTestResults and must be read before GetTestRawData, which
           // depends on it.
-          diagnosticTest.Results = TOF_Helper.GetTestResults(testlog, errorlog, runTest, out activeFlag);
-          diagnosticTest.RawData = TOF_Helper.GetTestRawData(runTest.Device, activeFlag, config, cfg);
+          diagnosticTest.Results = TOF_Helper.GetTestResults(testlog, errorlog, runTest, out testFailed);
+          diagnosticTest.RawData = TOF_Helper.GetTestRawData(runTest.Device, testFailed, config, cfg);
           testResults.TestList.Add(diagnosticTest);
         }
 
         // The output file is named after the header's FileID, so the header must be generated
         // before this point.
-        var strTemp = strTestDirectory + directorySeparator + testResults.xmlHeader.FileID + ".xml";
+        var strTofcreator_Output = strTestDirectory + directorySeparator + testResults.xmlHeader.FileID + ".xml";
         
-        XMLReaderAndWriter.WriteTo<TestResults>(testResults, strTemp);
+        XMLReaderAndWriter.WriteTo<TestResults>(testResults, strTofcreator_Output);
         Console.Write(testResults.xmlHeader.FileID); //output filename to stdout
         return 0; //success
       }
