@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using System.Xml.Serialization;
 
@@ -14,11 +13,7 @@ namespace ConfigVerifyTofGenerator {
             try {
                 XmlSerializer serializer = new XmlSerializer(typeof(T));
                 using(StreamReader reader = new StreamReader(filename)) {
-                    // This initial value is always replaced by the deserialized object on the next
-                    // line.
-                    T result = default(T) != null ? default(T) : Activator.CreateInstance<T>();
-                    result = (T)serializer.Deserialize(reader);
-                    return result;
+                    return (T)serializer.Deserialize(reader);
                 }
             }
             catch {

@@ -211,12 +211,6 @@ namespace InsightDiagsTofGenerator
                 }
                 else //tlRecord == null meaning FT.xml specified test but testlog.xml has no record.
                 {
-                    // The error log record is looked up here, but errorFound is not used on this
-                    // path.
-                    ErrorLogRecord errorLogRecord = errorlog.ErrorLogRecordList.Find(rec => rec.TestCaption == runTest.Caption);
-
-                    bool errorFound = (errorLogRecord != null && !string.IsNullOrWhiteSpace(errorLogRecord.TestCaption));
-
                     results.ErrorCode = "";
                     results.ErrorDesc = "";
                     results.TestTime = "";
@@ -277,21 +271,19 @@ namespace InsightDiagsTofGenerator
                         {
                            foreach (var prop in properties)
                             {
-                                InsightDiagsTofGenerator.XML.ActCfg.Property tempProp = prop;
-                                rawData.RawDataParameters.AddRange(SplitRawDataItemIfNecessary(tempProp.Name, tempProp.Value));
+                                rawData.RawDataParameters.AddRange(SplitRawDataItemIfNecessary(prop.Name, prop.Value));
                             }
                         }
                         else//target rawdata values
                         {
                             foreach (var prop in properties)
                             {
-                                InsightDiagsTofGenerator.XML.ActCfg.Property tempProp = prop;
                                 // A property matches on Name alone, so two properties with the
                                 // same name in different structures are both emitted.
-                                if ((configDevice.Always.propertyList.Find(prop2 => prop2.Name == tempProp.Name) != null)
-                                    || (testFailed && configDevice.OnError.propertyList.Find(prop3 => prop3.Name == tempProp.Name) != null))
+                                if ((configDevice.Always.propertyList.Find(prop2 => prop2.Name == prop.Name) != null)
+                                    || (testFailed && configDevice.OnError.propertyList.Find(prop3 => prop3.Name == prop.Name) != null))
                                 {
-                                    rawData.RawDataParameters.AddRange(SplitRawDataItemIfNecessary(tempProp.Name, tempProp.Value));
+                                    rawData.RawDataParameters.AddRange(SplitRawDataItemIfNecessary(prop.Name, prop.Value));
                                 }
                             }
                         }
@@ -300,8 +292,7 @@ namespace InsightDiagsTofGenerator
                     {
                         foreach (var prop in properties)
                         {
-                            InsightDiagsTofGenerator.XML.ActCfg.Property tempProp = prop;
-                            rawData.RawDataParameters.AddRange(SplitRawDataItemIfNecessary(tempProp.Name, tempProp.Value));
+                            rawData.RawDataParameters.AddRange(SplitRawDataItemIfNecessary(prop.Name, prop.Value));
                         }
                     }
                     
@@ -358,7 +349,7 @@ namespace InsightDiagsTofGenerator
                         valueSubstring = value.Substring(startIndex);
                     }
 
-                    parameters.Add(GenerateParameter(name + "" + "_split" + i, valueSubstring));
+                    parameters.Add(GenerateParameter(name + "_split" + i, valueSubstring));
                 }
             }
             else

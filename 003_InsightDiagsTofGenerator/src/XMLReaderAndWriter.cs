@@ -17,13 +17,7 @@ namespace InsightDiagsTofGenerator
                 using (StreamReader filereader = new StreamReader(filename))
                 using (XmlReader xmlReader = XmlReader.Create(filereader, new XmlReaderSettings { DtdProcessing = DtdProcessing.Ignore, XmlResolver = null }))
                 {
-                    // This value is always replaced by the Deserialize result. The new()
-                    // constraint exists only for this line.
-                    T obj = default(T) != null ? default(T) : new T();
-
-                    obj = (T)serializer.Deserialize(xmlReader);
-
-                    return obj;
+                    return (T)serializer.Deserialize(xmlReader);
                 }
             }
             catch

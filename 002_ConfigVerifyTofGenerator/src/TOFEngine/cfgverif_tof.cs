@@ -127,8 +127,7 @@ namespace ConfigVerifyTofGenerator.TOFEngine
             {
                 // For a class type default(T) is null, so a new T is created only to supply the
                 // type to the serializer.
-                T tempObj = default(T);
-                T obj = tempObj != null ? tempObj : new T();
+                T obj = default(T) != null ? default(T) : new T();
                 System.Xml.Serialization.XmlSerializer DeserializeObject = new System.Xml.Serialization.XmlSerializer(obj.GetType());
 
                 using (System.Xml.XmlReader reader = System.Xml.XmlReader.Create(filePath))
@@ -143,7 +142,7 @@ namespace ConfigVerifyTofGenerator.TOFEngine
                 Utility.LogInfo(e.ToString());
                 // On any read or parse failure a default-constructed T is returned instead of
                 // throwing, so callers cannot tell an error from an empty file.
-                return (T)new T();
+                return new T();
             }
         }
     }
