@@ -133,12 +133,13 @@ namespace Tests
         [Fact]
         public void RawDataOver4096CharactersIsSplit()
         {
-            var actCfg = Read<ActCfg>(ActCfgXml.Replace("8 GB", new string('x', 5000)));
+            var value = new string('x', 4095) + " " + new string('y', 903) + " ";
+            var actCfg = Read<ActCfg>(ActCfgXml.Replace("8 GB", value));
 
             var items = TOF_Helper.GetTestRawData("gpu0", true, new Config(), actCfg).RawDataParameters;
 
             Assert.Equal(new[] { "vram_split0", "vram_split1" }, items.Select(p => p.Name));
-            Assert.Equal(new[] { 4096, 904 }, items.Select(p => p.Value.Length));
+            Assert.Equal(value, string.Concat(items.Select(p => p.Value)));
         }
 
         [Fact]

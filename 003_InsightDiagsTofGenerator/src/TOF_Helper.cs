@@ -349,7 +349,8 @@ namespace InsightDiagsTofGenerator
                         valueSubstring = value.Substring(startIndex);
                     }
 
-                    parameters.Add(GenerateParameter(name + "_split" + i, valueSubstring));
+                    // Pieces are not trimmed, so joined again they give the whole value.
+                    parameters.Add(new InsightDiagsTofGenerator.TOFEngine.Parameter() { Name = name + "_split" + i, Value = valueSubstring });
                 }
             }
             else
